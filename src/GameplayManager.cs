@@ -398,6 +398,7 @@ public class GameplayManager : MonoBehaviour
         pauseButton.SetActiveRecursively(false);
     	gameOverPanel.SetActiveRecursively(true);
     	isPlaying = false;
+        GameObject.Find("LabelFinalScore").GetComponent<UILabel>().text = score.ToString();
 
         GameObject.Find("ParticleSystem").GetComponent<ParticleSystem>().startSpeed = 0.4f;
         GameObject.Find("ParticleSystem").GetComponent<ParticleSystem>().emissionRate = 5;
