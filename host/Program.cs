@@ -63,7 +63,12 @@ public static class Program
                 {
                     if (!g.activeInHierarchy) continue;
                     if (g.GetComponent<UILabel>()) Console.WriteLine(g.name + ": " + g.GetComponent<UILabel>().text);
-                    else if (g.GetComponent<UISlicedSprite>()) Console.WriteLine(g.name + ": [" + g.GetComponent<UISlicedSprite>().spriteName + "]");
+                    else if (g.GetComponent<UISlicedSprite>())
+                    {
+                        // Where it is on the screen, in pixels from the centre (the root is 2/800 to a pixel).
+                        Vector3 at = g.transform.position * 400f;
+                        Console.WriteLine(g.name + ": [" + g.GetComponent<UISlicedSprite>().spriteName + "] at " + Math.Round(at.x) + "," + Math.Round(at.y));
+                    }
                 }
                 break;
             case "quit":

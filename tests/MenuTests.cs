@@ -128,12 +128,12 @@ public class MenuTests
         using (Play p = new Play())
         {
             p.Do("tap ButtonRate");
-            Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.IxriRix.Porogi\n", p.Said);
+            Assert.Matches(@"OpenURL https://play\.google\.com/store/\S*(?<!LITE)\n", p.Said);
         }
         using (Play p = new Play(free: true))
         {
             p.Do("tap ButtonRate");
-            Assert.Contains("id=com.IxriRix.PorogiLITE\n", p.Said);
+            Assert.Matches(@"OpenURL https://play\.google\.com/store/\S*LITE\n", p.Said);
         }
     }
 

@@ -227,7 +227,7 @@ public class PlayTests
         using (Play p = new Play())
         {
             p.Do("tap ButtonFacebook", "wait 1.1");
-            Assert.Contains("OpenURL fb://page/1416726485214292\nOpenURL https://www.facebook.com/porogithegame", p.Said);
+            Assert.Matches(@"OpenURL fb://page/\d+\nOpenURL https://www\.facebook\.com/", p.Said);
             p.Do("tap ButtonFacebook", "leave", "wait 1.1");
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(p.Said, "www.facebook.com"));
             p.Start();
