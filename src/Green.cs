@@ -22,6 +22,7 @@ public class Green : MonoBehaviour
     void Initialize()
     {
     	rigidbody.velocity = Vector3.zero;
+    	rigidbody.isKinematic = false;
         // Initial speed is read at spawn, so objects already falling keep their old stage speed.
         rigidbody.AddForce(Vector3.down * GameplayManager.EnemyImpulse, ForceMode.Impulse);
     	gameObject.transform.FindChild("Explosion").gameObject.SetActiveRecursively(false);

@@ -46,8 +46,9 @@ public class PowerUP : MonoBehaviour {
 
 	void Initialize(){
 		
-		// Clears velocity carried over from the previous fall of a pooled instance.
+		// Clears velocity and the freeze carried over from the previous fall of a pooled instance.
 		rigidbody.velocity = Vector3.zero;
+		rigidbody.isKinematic = false;
 		// Reparenting under "Anchor" can change scale, so scale is reset to one right after.
 		transform.parent = GameObject.Find("Anchor").transform;
 		transform.localScale = Vector3.one;

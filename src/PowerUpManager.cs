@@ -34,6 +34,7 @@ public class PowerUpManager : MonoBehaviour {
  		
  		startingTime = Time.time + delay;
  		frozenEnemies = false;
+ 		freezeIsInCooldown = false;
         frenzyIsActive = false;
 	}
 	
