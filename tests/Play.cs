@@ -23,7 +23,6 @@ public sealed class Play : IDisposable
         Console.SetOut(output);
         Console.SetError(errors);
         GameplayManager.musicON = GameplayManager.fxON = true;
-        PowerUpManager.freezeIsInCooldown = false;
         UnityEngine.Random.seed = 7;
         Relaunch(wait);
     }
