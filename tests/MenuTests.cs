@@ -1,11 +1,11 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs of the loading scene and the menu, by their numbers in the design.</summary>
+/// <summary>The loading scene and the menu, played from the start.</summary>
 public class MenuTests
 {
     [Fact]
-    public void Job01_LoadingReconnectsGivesCoinsOnceAndFollowsTheTween()
+    public void LoadingReconnectsGivesCoinsOnceAndFollowsTheTween()
     {
         using (Play p = new Play("GPLogged=1;CurrentCoins=20", wait: 0.75f))
         {
@@ -20,7 +20,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job02_MenuSlidesScalesRefusesTapsAwayAndBackQuits()
+    public void MenuSlidesScalesRefusesTapsAwayAndBackQuits()
     {
         using (Play p = new Play())
         {
@@ -42,7 +42,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job03_UpgradesLabelPulsesOnlyWithCoinsAndNoPurchase()
+    public void UpgradesLabelPulsesOnlyWithCoinsAndNoPurchase()
     {
         using (Play p = new Play())
             Assert.True(Play.Get<TweenColor>("LabelPowerUp").enabled);
@@ -54,7 +54,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job10_SliderSetsStoresAndRestoresTheSensitivity()
+    public void SliderSetsStoresAndRestoresTheSensitivity()
     {
         using (Play p = new Play())
         {
@@ -71,7 +71,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job12_MusicAndSoundSwitches()
+    public void MusicAndSoundSwitches()
     {
         using (Play p = new Play())
         {
@@ -88,7 +88,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job15_HighScoresPanelShowsTheTableAndWorldFrameWhenSignedIn()
+    public void HighScoresPanelShowsTheTableAndWorldFrameWhenSignedIn()
     {
         using (Play p = new Play("HSplayer1=Ann;HSscore1=120"))
         {
@@ -105,7 +105,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job23_SignInAndOutButtonsAchievementsAndLeaderboards()
+    public void SignInAndOutButtonsAchievementsAndLeaderboards()
     {
         using (Play p = new Play())
         {
@@ -123,7 +123,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job24_RatePageOfEachEdition()
+    public void RatePageOfEachEdition()
     {
         using (Play p = new Play())
         {
@@ -138,7 +138,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job25_UpgradesAreBoughtWithCoinsUpToTheTopAndExplained()
+    public void UpgradesAreBoughtWithCoinsUpToTheTopAndExplained()
     {
         using (Play p = new Play("CurrentCoins=250;GotBonusCoins=1"))
         {
@@ -161,7 +161,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job26_CreditsCloseOnATapOrBack()
+    public void CreditsCloseOnATapOrBack()
     {
         using (Play p = new Play())
         {
@@ -177,7 +177,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job27_MascotsWalkJumpAndLeave()
+    public void MascotsWalkJumpAndLeave()
     {
         using (Play p = new Play())
         {
@@ -197,7 +197,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job30_FreeEditionKeepsItsLabelStartsAdsAndGetsNoCoins()
+    public void FreeEditionKeepsItsLabelStartsAdsAndGetsNoCoins()
     {
         using (Play p = new Play(free: true))
         {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs of a game in play, by their numbers in the design.</summary>
+/// <summary>A game in play, from the start to game over and restart.</summary>
 public class PlayTests
 {
     static GameplayManager Manager { get { return Play.Get<GameplayManager>("GameplayManager"); } }
@@ -16,7 +16,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void Job04_StartSendsTheMascotFadesTheMenuMusicThenPlays()
+    public void StartSendsTheMascotFadesTheMenuMusicThenPlays()
     {
         using (Play p = new Play())
         {
@@ -40,7 +40,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void Job05_GreensAndRedsSpawnAndFall()
+    public void GreensAndRedsSpawnAndFall()
     {
         using (Play p = new Play())
         {
@@ -57,7 +57,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void Job06_GreenScoresCombosAndBonus()
+    public void GreenScoresCombosAndBonus()
     {
         using (Play p = new Play())
         {
@@ -76,7 +76,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void Job07_RedsTakeLivesUntilGameOver()
+    public void RedsTakeLivesUntilGameOver()
     {
         using (Play p = new Play())
         {
@@ -98,7 +98,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void Job08_Job28_LifeBackEach100PointsAndIconsFollow()
+    public void LifeBackEach100PointsAndIconsFollow()
     {
         using (Play p = new Play())
         {
@@ -115,7 +115,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void Job09_EveryTenSecondsTheNextStage()
+    public void EveryTenSecondsTheNextStage()
     {
         using (Play p = new Play())
         {
@@ -127,7 +127,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void Job11_PauseFreezesCountsDownResumesAndQuits()
+    public void PauseFreezesCountsDownResumesAndQuits()
     {
         using (Play p = new Play())
         {
@@ -157,7 +157,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void Job13_GameOverPlaysJingleThenLoopAndShowsTheScore()
+    public void GameOverPlaysJingleThenLoopAndShowsTheScore()
     {
         using (Play p = new Play())
         {
@@ -176,7 +176,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void Job14_RestartTakesTwoCoinsSavesAndShowsAnAdInTheFreeEdition()
+    public void RestartTakesTwoCoinsSavesAndShowsAnAdInTheFreeEdition()
     {
         using (Play p = new Play(free: true))
         {
@@ -196,7 +196,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void Job15_ARankingScoreShiftsTheTableAndAMissChangesNothing()
+    public void ARankingScoreShiftsTheTableAndAMissChangesNothing()
     {
         using (Play p = new Play("HSscore1=300;HSplayer1=A;HSscore2=200;HSplayer2=B;HSscore3=100;HSplayer3=C"))
         {
@@ -222,7 +222,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void Job16_LeavingPausesPlaySavesAtGameOverAndFacebookFallsBack()
+    public void LeavingPausesPlaySavesAtGameOverAndFacebookFallsBack()
     {
         using (Play p = new Play())
         {
@@ -242,7 +242,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void Job29_ShieldBlocksTheFirstRedAndKeepsTheCombo()
+    public void ShieldBlocksTheFirstRedAndKeepsTheCombo()
     {
         using (Play p = new Play("ExtraShield=1"))
         {

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs of the power-ups, by their numbers in the design.</summary>
+/// <summary>The power-ups: how they fall and what each one does.</summary>
 public class PowerUpTests
 {
     static GameObject FallingPowerUp()
@@ -13,7 +13,7 @@ public class PowerUpTests
     }
 
     [Fact]
-    public void Job17_APowerUpOfTheBoughtLevelFallsEveryTenSeconds()
+    public void APowerUpOfTheBoughtLevelFallsEveryTenSeconds()
     {
         using (Play p = new Play())
         {
@@ -36,7 +36,7 @@ public class PowerUpTests
     }
 
     [Fact]
-    public void Job18_PurpleBarrierStopsRedsForItsSeconds()
+    public void PurpleBarrierStopsRedsForItsSeconds()
     {
         using (Play p = new Play())
         {
@@ -55,7 +55,7 @@ public class PowerUpTests
     }
 
     [Fact]
-    public void Job19_BlueFreezeHoldsRedsCrashesThemForPointsThenCoolsDown()
+    public void BlueFreezeHoldsRedsCrashesThemForPointsThenCoolsDown()
     {
         using (Play p = new Play("FreezeLevel=1"))
         {
@@ -79,7 +79,7 @@ public class PowerUpTests
     }
 
     [Fact]
-    public void Job20_YellowFrenzyPullsGreensToTheShip()
+    public void YellowFrenzyPullsGreensToTheShip()
     {
         using (Play p = new Play())
         {
@@ -98,7 +98,7 @@ public class PowerUpTests
     }
 
     [Fact]
-    public void Job21_GrayBlackHoleTurnsRedsIntoGreens()
+    public void GrayBlackHoleTurnsRedsIntoGreens()
     {
         using (Play p = new Play())
         {
@@ -115,7 +115,7 @@ public class PowerUpTests
     }
 
     [Fact]
-    public void Job22_ExtraLifeGivesLivesUpToThreeOrPointsAtFullLives()
+    public void ExtraLifeGivesLivesUpToThreeOrPointsAtFullLives()
     {
         using (Play p = new Play())
         {
