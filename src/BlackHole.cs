@@ -35,7 +35,7 @@ public class BlackHole : MonoBehaviour
 	{
 		if(target.tag == "Red")
 		{
-			GameObject green = (GameObject)PoolManager.Spawn("GreenMobRect");
+			GameObject green = PoolManager.Spawn("GreenMobRect");
 			green.transform.parent = target.transform.parent;
 			green.transform.localPosition = target.transform.localPosition;
 			green.transform.localScale = new Vector3(1, 1, 1);

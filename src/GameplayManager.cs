@@ -97,7 +97,7 @@ public class GameplayManager : MonoBehaviour
             player.GetComponent<UIDragObject>().scale = new Vector3(1f, 0, 0);
         }
 
-        Screen.sleepTimeout = (int) SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
     	// First spawn waits one delay after the scene loads.
     	startingTime = Time.time + delay;
@@ -602,14 +602,14 @@ public class GameplayManager : MonoBehaviour
 
         if(chance <= greenChance)
         {
-            newObj = (GameObject)PoolManager.Spawn("GreenMobRect");
+            newObj = PoolManager.Spawn("GreenMobRect");
             newObj.transform.parent = panelTransf;
             newObj.transform.localPosition = new Vector3(xRandPos, 430, 0);
             newObj.transform.localScale = new Vector3(1, 1, 1);
         }
         else if(chance > greenChance && !PowerUpManager.frozenEnemies && !PowerUpManager.freezeIsInCooldown && !PowerUpManager.frenzyIsActive)
         {
-            newObj = (GameObject)PoolManager.Spawn("RedMobRect");
+            newObj = PoolManager.Spawn("RedMobRect");
             newObj.transform.parent = panelTransf;
             newObj.transform.localPosition = new Vector3(xRandPos, 430, 0);
             newObj.transform.localScale = new Vector3(1, 1, 1);
