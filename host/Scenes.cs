@@ -325,10 +325,7 @@ public static class Scenes
         PoolManager.Register("GreenMobRect", () => Mob("Green"));
         PoolManager.Register("RedMobRect", () => Mob("Red"));
         foreach (PowerUP.MyEnum type in System.Enum.GetValues(typeof(PowerUP.MyEnum)))
-        {
-            PowerUP.MyEnum kind = type;
-            PoolManager.Register("PowerUP_" + kind, () => PowerUp(kind));
-        }
+            PoolManager.Register("PowerUP_" + type, () => PowerUp(type));
     }
 
     /// <summary>The GreenMobRect and RedMobRect prefabs: they fall by their impulse, no gravity.</summary>
